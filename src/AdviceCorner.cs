@@ -5,10 +5,8 @@ using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
-using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Java.Util;
@@ -424,7 +422,7 @@ namespace Handy
                     // The image is hidden and the spinner shown before this await, so the user
                     // sees the spinner, not a blank or old picture, while the bytes arrive. Both
                     // are switched back only after the download finishes or fails.
-                    var imageBytes = await webClient.DownloadDataTaskAsync(new Uri(url));
+                    var imageBytes = await webClient.DownloadDataTaskAsync(new Uri(new Uri(GetString(Resource.String.StorageUrl)), imageBitmap.PathAndQuery));
                     // An empty or null response skips decoding, but the lines after this block
                     // still run. The ImageView is then made visible with whatever it held before,
                     // and the spinner is hidden.

@@ -1,23 +1,16 @@
 using Android.App;
 using Android.Content;
-using Android.Content.Res;
 using Android.Graphics;
 using Android.OS;
 using Android.Provider;
 using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
-using Android.Text.Method;
 using Android.Views;
 using Android.Widget;
-using Firebase.Auth;
 using Firebase.Xamarin.Database;
 using Firebase.Xamarin.Database.Query;
-using Handy.Engine;
-using Handy.ViewModel;
-using Java.Text;
 using Java.Util;
-using Java.Util.Concurrent;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -288,7 +281,7 @@ namespace Handy
             CurDat.spnDrinkWater = spnDrinkWater.SelectedItem.ToString();
             CurDat.spnDrinkWaterID = spnDrinkWater.SelectedItemPosition;
             CurDat.ETSuggestion = ETSuggestion.Text;
-            var firebase = new FirebaseClient("https://feedback-db.example/");
+            var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
             pbLoader.Show();
             var itemss = await firebase
              .Child("FeedBackData")
@@ -309,7 +302,7 @@ namespace Handy
         #region Get Person Record
         public async void GetPersonRecord()
         {
-            var firebase = new FirebaseClient("https://feedback-db.example/");
+            var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
             pbLoader.Show(); var items = await firebase
                               .Child("FeedBackData")
                               .OnceAsync<FeedBackModel>();

@@ -7,9 +7,6 @@ using Android.Content;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Views;
-using Android.Support.V4.View;
-using Android.Text;
-using Android.Text.Style;
 using Android.Net;
 using Java.Util;
 using Firebase.Xamarin.Database;
@@ -149,7 +146,7 @@ namespace Handy
             List<string> NameSurveyorlst = new List<string>();
 
 
-            var GetPersonRecord = new FirebaseClient("https://survey-data.example/");
+            var GetPersonRecord = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
             // Not cancelable, so the screen stays blocked until Hide runs below; if either request
             // throws, Hide is never reached.
             pbLoader.Show();

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using System.Collections.Generic;
-using Android.Graphics.Drawables;
 using Android.Content.PM;
 using Android.Graphics;
 using Newtonsoft.Json;
@@ -252,7 +251,7 @@ namespace Handy
 
         public async void GetPersonRecord()
         {
-            var firebase = new Firebase.Xamarin.Database.FirebaseClient("https://app-database.example/");
+            var firebase = new Firebase.Xamarin.Database.FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
             var LFdata = await firebase.Child("LifeData").OnceAsync<LifeStyleModel>();
@@ -328,7 +327,7 @@ namespace Handy
             usersDevice.DeviceID = Android.Provider.Settings.Secure.GetString(Context.ContentResolver
                                                             , Android.Provider.Settings.Secure.AndroidId);
 
-            var firebase = new Firebase.Xamarin.Database.FirebaseClient("https://app-database.example/");
+            var firebase = new Firebase.Xamarin.Database.FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
             var LFStyle = await firebase.Child("LifeData").PostAsync(SaveLife);

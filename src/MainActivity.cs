@@ -7,7 +7,6 @@ using Android.Net;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V7.App;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Firebase.Xamarin.Database;
@@ -241,8 +240,7 @@ namespace Handy
         }
         /// <summary>
         /// Handlers are detached here and re-attached in OnResume, so each row keeps exactly one
-        /// subscription. LL_GetFeedBack is attached in OnResume but never detached, so its handler
-        /// stacks up on each resume.
+        /// subscription.
         /// </summary>
         protected override void OnPause()
         {
@@ -251,6 +249,7 @@ namespace Handy
             LL_LifeStyle.Click -= LL_LifeStyle_Click;
             LL_Advice.Click -= LL_Advice_Click;
             LL_Instruction.Click -= LL_Instruction_Click;
+            LL_GetFeedBack.Click -= LL_GetFeedBack_Click;
 
         }
         protected override void OnResume()
@@ -269,8 +268,7 @@ namespace Handy
         /// </summary>
         public async void SaveRecord()
         {
-            // The database URL is fixed here and cannot be configured.
-            var firebase = new FirebaseClient("https://your-project-id.firebaseio.com/");
+            var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             DateTime CurrentDT = DateTime.Now;
 

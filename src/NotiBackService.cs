@@ -318,12 +318,11 @@ namespace Handy
 
             MessagesModel messagesModel = new MessagesModel();
             System.Random rnd = new System.Random();
-            // Next(Count) returns 0 to Count - 1. With 35 entries that is 0 to 34.
-            int number = rnd.Next(mNotificationList.Count);
+            // Next(1, Count + 1) returns 1 to Count. With 35 entries that is 1 to 35.
+            int number = rnd.Next(1, mNotificationList.Count + 1);
 
-            // A draw of 0 shows no notification on this run, but the preference below is still
-            // written.
-            if (number > 0 && number < 35)
+            // Every draw from 1 to 35 shows one tip.
+            if (number > 0 && number <= 35)
             {
                 // The draw counts from 1, so number 1 selects the first tip, at index 0.
                 messagesModel = mNotificationList[number - 1];
@@ -332,7 +331,7 @@ namespace Handy
                 // MainActivity reads FragName to open the advice screen and LLID to pick the entry
                 // inside it.
                 mIntent.PutExtra("FragName", "Advice");
-                // Only numbers 1 to 30 add an LLID. For 31 to 34 the intent carries FragName
+                // Only numbers 1 to 30 add an LLID. For 31 to 35 the intent carries FragName
                 // alone. The words must match the names the advice screen looks up.
                 if (number == 1)
                 {

@@ -133,18 +133,21 @@ namespace Android.Widget
                 adapter = value;
                 notified = -1;
                 selected = -1;
-                SetSelection(adapter != null && adapter.Count > 0 ? 0 : -1);
+                SetSelection(0);
             }
         }
 
         public object SelectedItem => selected < 0 ? null : adapter.GetItem(selected);
         public int SelectedItemPosition => selected;
 
-        /// <summary>The item view is made now; ItemSelected is posted, as a layout pass reports it.</summary>
+        /// <summary>
+        /// The item view is made now; ItemSelected is posted, as a layout pass reports it. A position
+        /// the adapter lacks, as any in an empty one, leaves nothing selected.
+        /// </summary>
         public void SetSelection(int position)
         {
-            selected = position;
-            selectedView = position < 0 ? null : adapter.GetView(position);
+            selected = adapter != null && position >= 0 && position < adapter.Count ? position : -1;
+            selectedView = selected < 0 ? null : adapter.GetView(selected);
             Phone.Post(() =>
             {
                 if (selected == notified || selected < 0) return;

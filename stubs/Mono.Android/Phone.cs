@@ -87,8 +87,9 @@ namespace StandIn
                 var deadline = DateTime.UtcNow.AddSeconds(seconds);
                 while (DateTime.UtcNow < deadline)
                 {
-                    if (ui.Queue.TryTake(out var action, 20)) action();
-                    else if (Volatile.Read(ref ui.Running) == 0 && ui.Queue.Count == 0) return;
+                    bool running = Volatile.Read(ref ui.Running) > 0;
+                    if (ui.Queue.TryTake(out var action, running ? 20 : 0)) action();
+                    else if (!running) return;
                 }
             }
             finally

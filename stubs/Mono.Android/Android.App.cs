@@ -65,10 +65,9 @@ namespace Android.App
     {
         public ProgressDialog(Context context) { Phone.ProgressDialogs.Add(this); }
 
-        public string Message { get; private set; }
         public bool Showing { get; private set; }
 
-        public void SetMessage(string message) => Message = message;
+        public void SetMessage(string message) { }
         public void SetCancelable(bool flag) { }
         public void Create() { }
         public void Show() => Showing = true;

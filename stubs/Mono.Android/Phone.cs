@@ -51,9 +51,8 @@ namespace StandIn
         public static readonly List<Alarm> Alarms = new List<Alarm>();
         public static readonly List<Android.Support.V7.App.AlertDialog> Dialogs = new List<Android.Support.V7.App.AlertDialog>();
         public static readonly List<ProgressDialog> ProgressDialogs = new List<ProgressDialog>();
-        /// <summary>Every notification posted, in order; Shown keeps the latest one for each id.</summary>
+        /// <summary>Every notification posted, in order; a later one with the same id replaces an earlier one on screen.</summary>
         public static readonly List<Notification> Posted = new List<Notification>();
-        public static readonly Dictionary<int, Notification> Shown = new Dictionary<int, Notification>();
         static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
         static readonly Dictionary<string, ISharedPreferences> preferences = new Dictionary<string, ISharedPreferences>();
         internal static readonly AlarmManager AlarmManager = new AlarmManager();
@@ -68,7 +67,7 @@ namespace StandIn
             AndroidId = androidId;
             Online = online;
             AppContext = new AppContextImpl();
-            Stack.Clear(); Alarms.Clear(); Dialogs.Clear(); ProgressDialogs.Clear(); Posted.Clear(); Shown.Clear();
+            Stack.Clear(); Alarms.Clear(); Dialogs.Clear(); ProgressDialogs.Clear(); Posted.Clear();
             services.Clear(); preferences.Clear();
         }
 
@@ -113,7 +112,7 @@ namespace StandIn
             catch (Exception) { return null; }
         }
 
-        public static Assembly App => ResourceClass.Assembly;
+        static Assembly App => ResourceClass.Assembly;
 
         /// <summary>The kind (Id, Layout, String, ...) and name of an app resource id.</summary>
         static (string kind, string name) ResourceName(int id)
@@ -227,11 +226,7 @@ namespace StandIn
             service.OnStartCommand(intent, 0, ++startId);
         });
 
-        internal static void Notify(int id, Notification notification)
-        {
-            Posted.Add(notification);
-            Shown[id] = notification;
-        }
+        internal static void Notify(int id, Notification notification) => Posted.Add(notification);
         #endregion
 
         #region What the user does
@@ -333,7 +328,7 @@ namespace StandIn
         /// <summary>Taps the notification posted last.</summary>
         public static void TapNotification()
         {
-            var notification = Posted.LastOrDefault(n => Shown.ContainsValue(n)) ?? throw new RefusedException("No notification");
+            var notification = Posted.LastOrDefault() ?? throw new RefusedException("No notification");
             notification.ContentIntent.Send();
             RunUntilIdle();
         }

@@ -72,11 +72,14 @@ namespace Android.Widget
 
     public class TextView : View
     {
-        public string Text { get; set; }
+        string text = "";
+
+        /// <summary>Never null: no text is the empty string, as on a device.</summary>
+        public string Text { get => text; set => text = value ?? ""; }
 
         public void SetTypeface(Typeface tf, TypefaceStyle style) { }
 
-        internal override string Describe() => Text;
+        internal override string Describe() => text == "" ? null : text;
     }
 
     public class EditText : TextView { }

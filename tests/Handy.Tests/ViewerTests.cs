@@ -41,7 +41,7 @@ namespace Handy.Tests
             Seed("PersonData", new PersonalModel { DeviceID = "phone-a", Name = "Asha" });
             OpenViewer();
             Assert.Equal(0, Spin("spnAppReason").Adapter.Count);
-            Assert.All(Values, id => Assert.Null(Text(id)));
+            Assert.All(Values, id => Assert.Empty(Text(id)));
         }
     }
 }

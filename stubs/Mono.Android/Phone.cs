@@ -125,8 +125,7 @@ namespace StandIn
 
         public static int IdOf(string name) => (int)ResourceClass.GetNestedType("Id").GetField(name)?.GetRawConstantValue();
 
-        public static string IdName(int id) => id == 0 ? null : ResourceClass.GetNestedType("Id").GetFields()
-            .FirstOrDefault(f => (int)f.GetRawConstantValue() == id)?.Name;
+        static string IdName(int id) => id == 0 ? null : ResourceName(id).name;
 
         static string ResourcePath(params string[] parts) => Path.Combine(new[] { System.AppContext.BaseDirectory, "Resources" }.Concat(parts).ToArray());
 

@@ -439,6 +439,12 @@ namespace Handy
                         // edges come out blocky, not smoothed.
                         controlBMP = Bitmap.CreateScaledBitmap(imageBitmapp, 500, 300, false);
                         control.SetImageBitmap(controlBMP);
+                        // The full-size picture is released once scaled; a picture already 500
+                        // by 300 comes back as the same bitmap, which is on screen.
+                        if (controlBMP != imageBitmapp)
+                        {
+                            imageBitmapp.Recycle();
+                        }
                     }
                     // This runs on every path that did not throw, so the ImageView always ends up
                     // visible here, even when no new bitmap was set.

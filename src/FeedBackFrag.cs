@@ -14,6 +14,7 @@ using Java.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace Handy
 {
@@ -283,12 +284,23 @@ namespace Handy
             CurDat.ETSuggestion = ETSuggestion.Text;
             var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
             pbLoader.Show();
-            var itemss = await firebase
-             .Child("FeedBackData")
+            try
+            {
+                var itemss = await firebase
+                 .Child("FeedBackData")
 
-             .PostAsync(CurDat, true);
+                 .PostAsync(CurDat, true);
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was saved.
+            if (Context == null) return;
 
-            GetPersonRecord();
+            await GetPersonRecord();
 
             Android.Support.V7.App.AlertDialog.Builder dialog = new Android.Support.V7.App.AlertDialog.Builder(Context);
             dialog.SetTitle(this.GetString(Resource.String.msgSaveTitle));
@@ -300,12 +312,25 @@ namespace Handy
         }
         #endregion
         #region Get Person Record
-        public async void GetPersonRecord()
+        public async Task GetPersonRecord()
         {
             var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
-            pbLoader.Show(); var items = await firebase
+            IReadOnlyCollection<FirebaseObject<FeedBackModel>> items;
+            pbLoader.Show();
+            try
+            {
+                items = await firebase
                               .Child("FeedBackData")
                               .OnceAsync<FeedBackModel>();
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was read.
+            if (Context == null) return;
             FBDat = items.Where(item => item.Object.DeviceID == Android.Provider.Settings.Secure.GetString(this.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId)).FirstOrDefault();
             pbLoader.Hide();
             if (FBDat != null)

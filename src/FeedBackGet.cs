@@ -147,14 +147,25 @@ namespace Handy
 
 
             var GetPersonRecord = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
-            // Not cancelable, so the screen stays blocked until Hide runs below; if either request
-            // throws, Hide is never reached.
+            // Not cancelable, so the screen stays blocked until Hide runs below, or in the catch
+            // when either request throws.
             pbLoader.Show();
 
             // OnceAsync reads each node once with no live updates; the two reads run one after the
             // other.
-            GetFBDat = await GetPersonRecord.Child("FeedBackData").OnceAsync<FeedBackModel>();
-            GetPersonalDat = await GetPersonRecord.Child("PersonData").OnceAsync<GetPersonalData>();
+            try
+            {
+                GetFBDat = await GetPersonRecord.Child("FeedBackData").OnceAsync<FeedBackModel>();
+                GetPersonalDat = await GetPersonRecord.Child("PersonData").OnceAsync<GetPersonalData>();
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the records were read.
+            if (Context == null) return;
             // The join pairs each feedback record with every personal record that has the same
             // device ID, so one device with two personal records appears twice in the dropdown.
             // count++ runs once per joined row, giving IDs 0, 1, 2... in row order, which must

@@ -2,6 +2,17 @@ namespace Handy
 {
     public class GeneralClasses
     {
+        /// <summary>
+        /// Tells the user that a form's record could not be read or saved.
+        /// </summary>
+        public static void ShowDatabaseError(Android.Content.Context context)
+        {
+            Android.Support.V7.App.AlertDialog.Builder builder = new Android.Support.V7.App.AlertDialog.Builder(context);
+            builder.SetTitle(context.GetString(Resource.String.App_Name));
+            builder.SetMessage("Could not reach the database, please check the internet connection and try again");
+            builder.SetCancelable(true);
+            builder.Show();
+        }
     }
 
     /// <summary>

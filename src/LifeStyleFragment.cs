@@ -16,6 +16,7 @@ using Firebase.Xamarin.Database.Query;
 using Firebase.Xamarin.Database;
 using Android.Support.V4.App;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Support.V7.App;
 
 namespace Handy
@@ -249,12 +250,24 @@ namespace Handy
         }
 
 
-        public async void GetPersonRecord()
+        public async Task GetPersonRecord()
         {
             var firebase = new Firebase.Xamarin.Database.FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
-            var LFdata = await firebase.Child("LifeData").OnceAsync<LifeStyleModel>();
+            IReadOnlyCollection<FirebaseObject<LifeStyleModel>> LFdata;
+            try
+            {
+                LFdata = await firebase.Child("LifeData").OnceAsync<LifeStyleModel>();
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was read.
+            if (Context == null) return;
 
 
             LFDat = LFdata.Where(item => item.Object.DeviceID == Android.Provider.Settings.Secure.GetString(Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId)).FirstOrDefault();
@@ -330,9 +343,20 @@ namespace Handy
             var firebase = new Firebase.Xamarin.Database.FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
-            var LFStyle = await firebase.Child("LifeData").PostAsync(SaveLife);
+            try
+            {
+                var LFStyle = await firebase.Child("LifeData").PostAsync(SaveLife);
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was saved.
+            if (Context == null) return;
 
-            GetPersonRecord();
+            await GetPersonRecord();
 
 
             var Alert = new Android.Support.V7.App.AlertDialog.Builder(Context);

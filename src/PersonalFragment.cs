@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Android.Graphics;
 using Firebase.Xamarin.Database;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace Handy
 {
@@ -129,12 +130,24 @@ namespace Handy
         }
 
 
-        public async void GetPersonRecord()
+        public async Task GetPersonRecord()
         {
             var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
-            var Pdata = await firebase.Child("PersonData").OnceAsync<PersonalModel>();
+            IReadOnlyCollection<FirebaseObject<PersonalModel>> Pdata;
+            try
+            {
+                Pdata = await firebase.Child("PersonData").OnceAsync<PersonalModel>();
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was read.
+            if (Context == null) return;
 
 
             PDat = Pdata.Where(item => item.Object.DeviceID == Android.Provider.Settings.Secure.GetString(Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId)).FirstOrDefault();
@@ -191,9 +204,20 @@ namespace Handy
             var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
-            var PRecord = await firebase.Child("PersonData").PostAsync(SavePerson);
+            try
+            {
+                var PRecord = await firebase.Child("PersonData").PostAsync(SavePerson);
+            }
+            catch (Exception)
+            {
+                pbLoader.Hide();
+                GeneralClasses.ShowDatabaseError(Context);
+                return;
+            }
+            // The fragment was left while the record was saved.
+            if (Context == null) return;
 
-            GetPersonRecord();
+            await GetPersonRecord();
 
 
             var Alert = new Android.Support.V7.App.AlertDialog.Builder(Context);

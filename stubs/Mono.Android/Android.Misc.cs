@@ -41,6 +41,9 @@ namespace Android.Graphics
             if (src == null) throw new NullReferenceException("src");
             return new Bitmap(dstWidth, dstHeight);
         }
+
+        /// <summary>A device frees the pixels here; the stand-in holds none.</summary>
+        public void Recycle() { }
     }
 
     public static class BitmapFactory

@@ -74,8 +74,9 @@ namespace StandIn
         internal static void Post(Action action) => ui.Queue.Add(action);
 
         /// <summary>
-        /// Runs the UI loop until nothing is queued and no async void method is still running, or
-        /// the time runs out. An exception that escaped an async void method is thrown here.
+        /// Runs the UI loop until nothing is queued, no async void method is still running and no
+        /// progress dialog shows (the user waits for it), or the time runs out. An exception that
+        /// escaped an async void method is thrown here.
         /// </summary>
         public static void RunUntilIdle(int seconds = 30)
         {
@@ -86,7 +87,7 @@ namespace StandIn
                 var deadline = DateTime.UtcNow.AddSeconds(seconds);
                 while (DateTime.UtcNow < deadline)
                 {
-                    bool running = Volatile.Read(ref ui.Running) > 0;
+                    bool running = Volatile.Read(ref ui.Running) > 0 || ProgressDialogs.Any(p => p.Showing);
                     if (ui.Queue.TryTake(out var action, running ? 20 : 0)) action();
                     else if (!running) return;
                 }

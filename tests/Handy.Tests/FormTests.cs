@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using StandIn;
 using Xunit;
@@ -97,6 +98,20 @@ namespace Handy.Tests
             Home("phone-b");
             Phone.Tap("LLInstructions");
             Assert.True(Phone.Find("btnFeedSave").Enabled);
+        }
+
+        [Fact]
+        public void WithTheDatabaseUnreachableEachFormSaysSoOnOpenAndSaveAndHidesTheLoader()
+        {
+            Server.Dispose();
+            foreach (var (form, save) in new[] { ("Life", "btnLifestyleSave"), ("Feedback", "btnFeedSave"), ("Personal", "btnPersonalSave") })
+            {
+                Phone.Start(nameof(CenterMenu), new Dictionary<string, string> { ["FragName"] = form });
+                Phone.Tap(save);
+                Assert.DoesNotContain(Phone.ProgressDialogs, p => p.Showing);
+            }
+            Assert.Equal(6, Phone.Dialogs.Count);
+            Assert.All(Phone.Dialogs, d => Assert.StartsWith("Could not reach the database", d.Message));
         }
 
         static readonly string[] PersonSpinners = { "spnGender", "spnAge", "spnMobileBelongTo", "spnMobileToSomeOneElse" };

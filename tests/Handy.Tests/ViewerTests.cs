@@ -43,5 +43,14 @@ namespace Handy.Tests
             Assert.Equal(0, Spin("spnAppReason").Adapter.Count);
             Assert.All(Values, id => Assert.Empty(Text(id)));
         }
+
+        [Fact]
+        public void WithTheDatabaseUnreachableTheViewerSaysSoAndHidesTheLoader()
+        {
+            Server.Dispose();
+            OpenViewer();
+            Assert.DoesNotContain(Phone.ProgressDialogs, p => p.Showing);
+            Assert.StartsWith("Could not reach the database", Phone.Dialogs.Single().Message);
+        }
     }
 }

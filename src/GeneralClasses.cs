@@ -3,7 +3,7 @@ namespace Handy
     public class GeneralClasses
     {
         /// <summary>
-        /// Tells the user that a form's record could not be read or saved.
+        /// Tells the user that the forms' or the viewer's records could not be read or saved.
         /// </summary>
         public static void ShowDatabaseError(Android.Content.Context context)
         {

@@ -45,7 +45,7 @@ namespace Handy
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            ViewGroup view = (ViewGroup)inflater.Inflate(Resource.Layout.feedbackGetDetails, null);
+            View view = inflater.Inflate(Resource.Layout.feedbackGetDetails, null);
 
             // Reset on each view creation so the selection handler sees an empty list until the
             // load finishes.
@@ -102,7 +102,6 @@ namespace Handy
         private void SpnNameOfSurveyar_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            var selectedValue = spinner.SelectedItem.ToString();
             int Position = spinner.SelectedItemPosition;
 
             // Position is matched against ID, the row index assigned when the dropdown list was
@@ -146,7 +145,7 @@ namespace Handy
             List<string> NameSurveyorlst = new List<string>();
 
 
-            var GetPersonRecord = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
+            var firebase = new FirebaseClient(GetString(Resource.String.FirebaseUrl));
             // Not cancelable, so the screen stays blocked until Hide runs below, or in the catch
             // when either request throws.
             pbLoader.Show();
@@ -155,8 +154,8 @@ namespace Handy
             // other.
             try
             {
-                GetFBDat = await GetPersonRecord.Child("FeedBackData").OnceAsync<FeedBackModel>();
-                GetPersonalDat = await GetPersonRecord.Child("PersonData").OnceAsync<GetPersonalData>();
+                GetFBDat = await firebase.Child("FeedBackData").OnceAsync<FeedBackModel>();
+                GetPersonalDat = await firebase.Child("PersonData").OnceAsync<GetPersonalData>();
             }
             catch (Exception)
             {
@@ -177,7 +176,7 @@ namespace Handy
 
             // The dropdown order equals DeviceNameID order, which keeps position N in line with ID
             // N.
-            adpNameOfSurveyar = new ArrayAdapter<string>(Context, 2130837782, NameSurveyorlst);
+            adpNameOfSurveyar = new ArrayAdapter<string>(Context, Resource.Drawable.spinner_dropdown_item, NameSurveyorlst);
             spnNameOfSurveyar.Adapter = adpNameOfSurveyar;
             spnNameOfSurveyar.SetSelection(0);
             pbLoader.Hide();

@@ -34,37 +34,37 @@ namespace Handy
             // itself. This view is the root for every FindViewById below, so all thirty sections,
             // progress bars and image views must exist in this one layout. A missing id gives
             // null, and the first Visibility call on it throws.
-            var thiss = (ViewGroup)inflater.Inflate(Resource.Layout.advicecornerpage, null);
-            one = thiss.FindViewById<LinearLayout>(Resource.Id.aaone);
-            two = thiss.FindViewById<LinearLayout>(Resource.Id.aatwo);
-            three = thiss.FindViewById<LinearLayout>(Resource.Id.aathree);
-            four = thiss.FindViewById<LinearLayout>(Resource.Id.aafour);
-            five = thiss.FindViewById<LinearLayout>(Resource.Id.aafive);
-            six = thiss.FindViewById<LinearLayout>(Resource.Id.aasix);
-            seven = thiss.FindViewById<LinearLayout>(Resource.Id.aaseven);
-            eight = thiss.FindViewById<LinearLayout>(Resource.Id.aaeight);
-            nine = thiss.FindViewById<LinearLayout>(Resource.Id.aanine);
-            ten = thiss.FindViewById<LinearLayout>(Resource.Id.aaten);
-            eleven = thiss.FindViewById<LinearLayout>(Resource.Id.aaeleven);
-            twelve = thiss.FindViewById<LinearLayout>(Resource.Id.aatwelve);
-            thirteen = thiss.FindViewById<LinearLayout>(Resource.Id.aathirteen);
-            fourteen = thiss.FindViewById<LinearLayout>(Resource.Id.aafourteen);
-            fifteen = thiss.FindViewById<LinearLayout>(Resource.Id.aafifteen);
-            sixteen = thiss.FindViewById<LinearLayout>(Resource.Id.aasixteen);
-            seventeen = thiss.FindViewById<LinearLayout>(Resource.Id.aaseventeen);
-            eighteen = thiss.FindViewById<LinearLayout>(Resource.Id.aaeighteen);
-            nineteen = thiss.FindViewById<LinearLayout>(Resource.Id.aanineteen);
-            twenty = thiss.FindViewById<LinearLayout>(Resource.Id.aatwenty);
-            twentyone = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentyone);
-            twentytwo = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentytwo);
-            twentythree = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentythree);
-            twentyfour = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentyfour);
-            twentyfive = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentyfive);
-            twentysix = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentysix);
-            twentyseven = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentyseven);
-            twentyeight = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentyeight);
-            twentynine = thiss.FindViewById<LinearLayout>(Resource.Id.aatwentynine);
-            thirty = thiss.FindViewById<LinearLayout>(Resource.Id.aathirty);
+            var view = inflater.Inflate(Resource.Layout.advicecornerpage, null);
+            one = view.FindViewById<LinearLayout>(Resource.Id.aaone);
+            two = view.FindViewById<LinearLayout>(Resource.Id.aatwo);
+            three = view.FindViewById<LinearLayout>(Resource.Id.aathree);
+            four = view.FindViewById<LinearLayout>(Resource.Id.aafour);
+            five = view.FindViewById<LinearLayout>(Resource.Id.aafive);
+            six = view.FindViewById<LinearLayout>(Resource.Id.aasix);
+            seven = view.FindViewById<LinearLayout>(Resource.Id.aaseven);
+            eight = view.FindViewById<LinearLayout>(Resource.Id.aaeight);
+            nine = view.FindViewById<LinearLayout>(Resource.Id.aanine);
+            ten = view.FindViewById<LinearLayout>(Resource.Id.aaten);
+            eleven = view.FindViewById<LinearLayout>(Resource.Id.aaeleven);
+            twelve = view.FindViewById<LinearLayout>(Resource.Id.aatwelve);
+            thirteen = view.FindViewById<LinearLayout>(Resource.Id.aathirteen);
+            fourteen = view.FindViewById<LinearLayout>(Resource.Id.aafourteen);
+            fifteen = view.FindViewById<LinearLayout>(Resource.Id.aafifteen);
+            sixteen = view.FindViewById<LinearLayout>(Resource.Id.aasixteen);
+            seventeen = view.FindViewById<LinearLayout>(Resource.Id.aaseventeen);
+            eighteen = view.FindViewById<LinearLayout>(Resource.Id.aaeighteen);
+            nineteen = view.FindViewById<LinearLayout>(Resource.Id.aanineteen);
+            twenty = view.FindViewById<LinearLayout>(Resource.Id.aatwenty);
+            twentyone = view.FindViewById<LinearLayout>(Resource.Id.aatwentyone);
+            twentytwo = view.FindViewById<LinearLayout>(Resource.Id.aatwentytwo);
+            twentythree = view.FindViewById<LinearLayout>(Resource.Id.aatwentythree);
+            twentyfour = view.FindViewById<LinearLayout>(Resource.Id.aatwentyfour);
+            twentyfive = view.FindViewById<LinearLayout>(Resource.Id.aatwentyfive);
+            twentysix = view.FindViewById<LinearLayout>(Resource.Id.aatwentysix);
+            twentyseven = view.FindViewById<LinearLayout>(Resource.Id.aatwentyseven);
+            twentyeight = view.FindViewById<LinearLayout>(Resource.Id.aatwentyeight);
+            twentynine = view.FindViewById<LinearLayout>(Resource.Id.aatwentynine);
+            thirty = view.FindViewById<LinearLayout>(Resource.Id.aathirty);
             // All thirty sections start hidden, so the switch below only has to turn on what
             // should be shown. If this block is dropped, choosing a single tip would still show
             // every section.
@@ -101,66 +101,66 @@ namespace Handy
             // Each progress bar is paired with one ImageView by the order of the arguments in the
             // download calls below, not by its name. Keep the pairs matched when adding or
             // renaming a tip, or one tip's spinner will be driven by another tip's download.
-            pbwater = thiss.FindViewById<ProgressBar>(Resource.Id.aapbwater);
-            pbfruit = thiss.FindViewById<ProgressBar>(Resource.Id.aapbfruit);
-            pbsleep = thiss.FindViewById<ProgressBar>(Resource.Id.aapbsleep);
-            pbscreen = thiss.FindViewById<ProgressBar>(Resource.Id.aapbscreen);
-            pbactive = thiss.FindViewById<ProgressBar>(Resource.Id.aapbactive);
-            pbfruitandveg = thiss.FindViewById<ProgressBar>(Resource.Id.aapbfruitandveg);
-            pbtv = thiss.FindViewById<ProgressBar>(Resource.Id.aapbtv);
-            pbmilk = thiss.FindViewById<ProgressBar>(Resource.Id.aapbmilk);
-            pbsun = thiss.FindViewById<ProgressBar>(Resource.Id.aapbsun);
-            pbsleeptime = thiss.FindViewById<ProgressBar>(Resource.Id.aapbsleeptime);
-            pbjunk = thiss.FindViewById<ProgressBar>(Resource.Id.aapbjunk);
-            pbdinner = thiss.FindViewById<ProgressBar>(Resource.Id.aapbdinner);
-            pbwatchtv = thiss.FindViewById<ProgressBar>(Resource.Id.aapbwatchtv);
-            pbfutbal = thiss.FindViewById<ProgressBar>(Resource.Id.aapbactivity);
-            pbvariety = thiss.FindViewById<ProgressBar>(Resource.Id.aapbvarity);
-            pbcolor = thiss.FindViewById<ProgressBar>(Resource.Id.aapbcolor);
-            pbnighsleep = thiss.FindViewById<ProgressBar>(Resource.Id.aapbnighsleep);
-            pbfit = thiss.FindViewById<ProgressBar>(Resource.Id.aapbfit);
-            pbfish = thiss.FindViewById<ProgressBar>(Resource.Id.aapbfish);
-            pbbakery = thiss.FindViewById<ProgressBar>(Resource.Id.aapbbakery);
-            pbraw = thiss.FindViewById<ProgressBar>(Resource.Id.aapbraw);
-            pbDigest = thiss.FindViewById<ProgressBar>(Resource.Id.aapbDigest);
-            pbsugar = thiss.FindViewById<ProgressBar>(Resource.Id.aapbsugar);
-            pbGreen = thiss.FindViewById<ProgressBar>(Resource.Id.aapbGreen);
-            pbEat = thiss.FindViewById<ProgressBar>(Resource.Id.aapbEat);
-            pbphyact = thiss.FindViewById<ProgressBar>(Resource.Id.aapbphyact);
-            pbPort = thiss.FindViewById<ProgressBar>(Resource.Id.aapbPort);
-            pbpeel = thiss.FindViewById<ProgressBar>(Resource.Id.aapbpeel);
-            pbexer = thiss.FindViewById<ProgressBar>(Resource.Id.aapbexer);
-            pbbaked = thiss.FindViewById<ProgressBar>(Resource.Id.aapbbaked);
-            waterPath = thiss.FindViewById<ImageView>(Resource.Id.aawaterpath);
-            fruits = thiss.FindViewById<ImageView>(Resource.Id.aafruits);
-            sleep = thiss.FindViewById<ImageView>(Resource.Id.aasleep);
-            screen = thiss.FindViewById<ImageView>(Resource.Id.aascreen);
-            active = thiss.FindViewById<ImageView>(Resource.Id.aaactive);
-            bakery = thiss.FindViewById<ImageView>(Resource.Id.aabakery);
-            fruitandVeg = thiss.FindViewById<ImageView>(Resource.Id.aafruitandveg);
-            sleeptime = thiss.FindViewById<ImageView>(Resource.Id.aasleeptime);
-            tv = thiss.FindViewById<ImageView>(Resource.Id.aatv);
-            sun = thiss.FindViewById<ImageView>(Resource.Id.aasun);
-            milk = thiss.FindViewById<ImageView>(Resource.Id.aamilk);
-            junk = thiss.FindViewById<ImageView>(Resource.Id.aajunk);
-            dinner = thiss.FindViewById<ImageView>(Resource.Id.aadinner);
-            watchTV = thiss.FindViewById<ImageView>(Resource.Id.aawatchtv);
-            futbal = thiss.FindViewById<ImageView>(Resource.Id.aafutbal);
-            variety = thiss.FindViewById<ImageView>(Resource.Id.aavariety);
-            color = thiss.FindViewById<ImageView>(Resource.Id.aacolor);
-            nighsleep = thiss.FindViewById<ImageView>(Resource.Id.aanighsleep);
-            fit = thiss.FindViewById<ImageView>(Resource.Id.aafit);
-            fish = thiss.FindViewById<ImageView>(Resource.Id.aafish);
-            raw = thiss.FindViewById<ImageView>(Resource.Id.aaraw);
-            digest = thiss.FindViewById<ImageView>(Resource.Id.aadigest);
-            sugar = thiss.FindViewById<ImageView>(Resource.Id.aasugar);
-            green = thiss.FindViewById<ImageView>(Resource.Id.aagreen);
-            Eat = thiss.FindViewById<ImageView>(Resource.Id.aaEat);
-            pyhact = thiss.FindViewById<ImageView>(Resource.Id.aaPhyact);
-            Port = thiss.FindViewById<ImageView>(Resource.Id.aaPort);
-            peel = thiss.FindViewById<ImageView>(Resource.Id.aapeel);
-            exer = thiss.FindViewById<ImageView>(Resource.Id.aaexer);
-            baked = thiss.FindViewById<ImageView>(Resource.Id.aabaked);
+            pbwater = view.FindViewById<ProgressBar>(Resource.Id.aapbwater);
+            pbfruit = view.FindViewById<ProgressBar>(Resource.Id.aapbfruit);
+            pbsleep = view.FindViewById<ProgressBar>(Resource.Id.aapbsleep);
+            pbscreen = view.FindViewById<ProgressBar>(Resource.Id.aapbscreen);
+            pbactive = view.FindViewById<ProgressBar>(Resource.Id.aapbactive);
+            pbfruitandveg = view.FindViewById<ProgressBar>(Resource.Id.aapbfruitandveg);
+            pbtv = view.FindViewById<ProgressBar>(Resource.Id.aapbtv);
+            pbmilk = view.FindViewById<ProgressBar>(Resource.Id.aapbmilk);
+            pbsun = view.FindViewById<ProgressBar>(Resource.Id.aapbsun);
+            pbsleeptime = view.FindViewById<ProgressBar>(Resource.Id.aapbsleeptime);
+            pbjunk = view.FindViewById<ProgressBar>(Resource.Id.aapbjunk);
+            pbdinner = view.FindViewById<ProgressBar>(Resource.Id.aapbdinner);
+            pbwatchtv = view.FindViewById<ProgressBar>(Resource.Id.aapbwatchtv);
+            pbfutbal = view.FindViewById<ProgressBar>(Resource.Id.aapbactivity);
+            pbvariety = view.FindViewById<ProgressBar>(Resource.Id.aapbvarity);
+            pbcolor = view.FindViewById<ProgressBar>(Resource.Id.aapbcolor);
+            pbnighsleep = view.FindViewById<ProgressBar>(Resource.Id.aapbnighsleep);
+            pbfit = view.FindViewById<ProgressBar>(Resource.Id.aapbfit);
+            pbfish = view.FindViewById<ProgressBar>(Resource.Id.aapbfish);
+            pbbakery = view.FindViewById<ProgressBar>(Resource.Id.aapbbakery);
+            pbraw = view.FindViewById<ProgressBar>(Resource.Id.aapbraw);
+            pbDigest = view.FindViewById<ProgressBar>(Resource.Id.aapbDigest);
+            pbsugar = view.FindViewById<ProgressBar>(Resource.Id.aapbsugar);
+            pbGreen = view.FindViewById<ProgressBar>(Resource.Id.aapbGreen);
+            pbEat = view.FindViewById<ProgressBar>(Resource.Id.aapbEat);
+            pbphyact = view.FindViewById<ProgressBar>(Resource.Id.aapbphyact);
+            pbPort = view.FindViewById<ProgressBar>(Resource.Id.aapbPort);
+            pbpeel = view.FindViewById<ProgressBar>(Resource.Id.aapbpeel);
+            pbexer = view.FindViewById<ProgressBar>(Resource.Id.aapbexer);
+            pbbaked = view.FindViewById<ProgressBar>(Resource.Id.aapbbaked);
+            waterPath = view.FindViewById<ImageView>(Resource.Id.aawaterpath);
+            fruits = view.FindViewById<ImageView>(Resource.Id.aafruits);
+            sleep = view.FindViewById<ImageView>(Resource.Id.aasleep);
+            screen = view.FindViewById<ImageView>(Resource.Id.aascreen);
+            active = view.FindViewById<ImageView>(Resource.Id.aaactive);
+            bakery = view.FindViewById<ImageView>(Resource.Id.aabakery);
+            fruitandVeg = view.FindViewById<ImageView>(Resource.Id.aafruitandveg);
+            sleeptime = view.FindViewById<ImageView>(Resource.Id.aasleeptime);
+            tv = view.FindViewById<ImageView>(Resource.Id.aatv);
+            sun = view.FindViewById<ImageView>(Resource.Id.aasun);
+            milk = view.FindViewById<ImageView>(Resource.Id.aamilk);
+            junk = view.FindViewById<ImageView>(Resource.Id.aajunk);
+            dinner = view.FindViewById<ImageView>(Resource.Id.aadinner);
+            watchTV = view.FindViewById<ImageView>(Resource.Id.aawatchtv);
+            futbal = view.FindViewById<ImageView>(Resource.Id.aafutbal);
+            variety = view.FindViewById<ImageView>(Resource.Id.aavariety);
+            color = view.FindViewById<ImageView>(Resource.Id.aacolor);
+            nighsleep = view.FindViewById<ImageView>(Resource.Id.aanighsleep);
+            fit = view.FindViewById<ImageView>(Resource.Id.aafit);
+            fish = view.FindViewById<ImageView>(Resource.Id.aafish);
+            raw = view.FindViewById<ImageView>(Resource.Id.aaraw);
+            digest = view.FindViewById<ImageView>(Resource.Id.aadigest);
+            sugar = view.FindViewById<ImageView>(Resource.Id.aasugar);
+            green = view.FindViewById<ImageView>(Resource.Id.aagreen);
+            Eat = view.FindViewById<ImageView>(Resource.Id.aaEat);
+            pyhact = view.FindViewById<ImageView>(Resource.Id.aaPhyact);
+            Port = view.FindViewById<ImageView>(Resource.Id.aaPort);
+            peel = view.FindViewById<ImageView>(Resource.Id.aapeel);
+            exer = view.FindViewById<ImageView>(Resource.Id.aaexer);
+            baked = view.FindViewById<ImageView>(Resource.Id.aabaked);
 
             // Every download is started whether one tip or all of them end up visible, so hidden
             // sections still fetch and decode their pictures.
@@ -400,7 +400,7 @@ namespace Handy
             }
             // The view is returned while the downloads are still running. Their results arrive
             // after the fragment is already on screen.
-            return thiss;
+            return view;
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Handy
         /// </summary>
         private async void GetImageBitmapFromUrl(string url, ImageView control, Android.Graphics.Bitmap controlBMP, ProgressBar pb)
         {
-            var imageBitmap = new Uri(url);
+            var imageUri = new Uri(url);
             try
             {
                 using (var webClient = new System.Net.WebClient())
@@ -422,7 +422,7 @@ namespace Handy
                     // The image is hidden and the spinner shown before this await, so the user
                     // sees the spinner, not a blank or old picture, while the bytes arrive. Both
                     // are switched back only after the download finishes or fails.
-                    var imageBytes = await webClient.DownloadDataTaskAsync(new Uri(new Uri(GetString(Resource.String.StorageUrl)), imageBitmap.PathAndQuery));
+                    var imageBytes = await webClient.DownloadDataTaskAsync(new Uri(new Uri(GetString(Resource.String.StorageUrl)), imageUri.PathAndQuery));
                     // An empty or null response skips decoding, but the lines after this block
                     // still run. The ImageView is then made visible with whatever it held before,
                     // and the spinner is hidden.
@@ -431,19 +431,19 @@ namespace Handy
                         // DecodeByteArray returns null when the bytes are not a decodable image.
                         // CreateScaledBitmap then throws, and the catch below hides both the image
                         // and the spinner.
-                        var imageBitmapp = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length);
+                        var imageBitmap = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length);
                         // Every picture is forced to exactly 500 by 300 pixels, whatever its
                         // source size, so the aspect ratio is not kept. For example, a 1000 by
                         // 1000 source is squashed to 500 by 300, and a 250 by 150 source is
                         // doubled in each direction. Passing false turns off filtering, so scaled
                         // edges come out blocky, not smoothed.
-                        controlBMP = Bitmap.CreateScaledBitmap(imageBitmapp, 500, 300, false);
+                        controlBMP = Bitmap.CreateScaledBitmap(imageBitmap, 500, 300, false);
                         control.SetImageBitmap(controlBMP);
                         // The full-size picture is released once scaled; a picture already 500
                         // by 300 comes back as the same bitmap, which is on screen.
-                        if (controlBMP != imageBitmapp)
+                        if (controlBMP != imageBitmap)
                         {
-                            imageBitmapp.Recycle();
+                            imageBitmap.Recycle();
                         }
                     }
                     // This runs on every path that did not throw, so the ImageView always ends up

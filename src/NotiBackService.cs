@@ -476,8 +476,8 @@ namespace Handy
 
             // Written on every start, not only the first. Because the service runs in its own
             // process, other processes reading this file may not see the value at once.
-            ISharedPreferences ppp = Android.App.Application.Context.GetSharedPreferences("NotiStuff", FileCreationMode.Private);
-            var editor = ppp.Edit();
+            ISharedPreferences sharedpreferences = Android.App.Application.Context.GetSharedPreferences("NotiStuff", FileCreationMode.Private);
+            var editor = sharedpreferences.Edit();
             editor.PutBoolean("IsCreated", true);
             // Apply writes to disk asynchronously, so the start command does not block on file
             // I/O.

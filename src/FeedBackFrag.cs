@@ -255,8 +255,6 @@ namespace Handy
         #region Save Data to DB
         public async void SaveRecord()
         {
-            var deviceID = new UsersDeviceID();
-            deviceID.DeviceID = Android.Provider.Settings.Secure.GetString(this.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
             FeedBackModel CurDat = new FeedBackModel();
             CurDat.DeviceID = Android.Provider.Settings.Secure.GetString(this.Context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
             CurDat.spnappHelpFull = spnappHelpFull.SelectedItem.ToString();
@@ -286,7 +284,7 @@ namespace Handy
             pbLoader.Show();
             try
             {
-                var itemss = await firebase
+                await firebase
                  .Child("FeedBackData")
 
                  .PostAsync(CurDat, true);

@@ -336,16 +336,12 @@ namespace Handy
             SaveLife.UseTobacco = spnTobacco.SelectedItem.ToString();
             SaveLife.UseTobaccoID = this.spnTobacco.SelectedItemPosition;
 
-            UsersDeviceID usersDevice = new UsersDeviceID();
-            usersDevice.DeviceID = Android.Provider.Settings.Secure.GetString(Context.ContentResolver
-                                                            , Android.Provider.Settings.Secure.AndroidId);
-
             var firebase = new Firebase.Xamarin.Database.FirebaseClient(GetString(Resource.String.FirebaseUrl));
 
             pbLoader.Show();
             try
             {
-                var LFStyle = await firebase.Child("LifeData").PostAsync(SaveLife);
+                await firebase.Child("LifeData").PostAsync(SaveLife);
             }
             catch (Exception)
             {

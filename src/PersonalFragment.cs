@@ -206,7 +206,7 @@ namespace Handy
             pbLoader.Show();
             try
             {
-                var PRecord = await firebase.Child("PersonData").PostAsync(SavePerson);
+                await firebase.Child("PersonData").PostAsync(SavePerson);
             }
             catch (Exception)
             {

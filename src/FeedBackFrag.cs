@@ -159,7 +159,7 @@ namespace Handy
 
         public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
-            var view = (ViewGroup)inflater.Inflate(Resource.Layout.FeedBackFrag, null);
+            var view = inflater.Inflate(Resource.Layout.FeedBackFrag, null);
 
             Typeface myCustomFont = Android.Graphics.Typeface.CreateFromAsset(this.Activity.Assets, "Chewy.ttf");
 

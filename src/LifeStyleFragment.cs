@@ -98,7 +98,7 @@ namespace Handy
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = (ViewGroup)inflater.Inflate(Resource.Layout.LifeStyle, null);
+            var view = inflater.Inflate(Resource.Layout.LifeStyle, null);
 
 
             btnLifeSave = view.FindViewById<Button>(Resource.Id.btnLifestyleSave);

@@ -62,7 +62,7 @@ namespace Handy
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = (ViewGroup)inflater.Inflate(Resource.Layout.Personal, null);
+            var view = inflater.Inflate(Resource.Layout.Personal, null);
 
 
             btnPersonalSave = view.FindViewById<Button>(Resource.Id.btnPersonalSave);

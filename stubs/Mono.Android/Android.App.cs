@@ -129,10 +129,7 @@ namespace Android.App
 
     public class Notification
     {
-        public string Title, Text, Group;
-        public int SmallIcon;
-        public Android.Net.Uri Sound;
-        public long[] Vibrate;
+        public string Title, Text;
         public PendingIntent ContentIntent;
     }
 }

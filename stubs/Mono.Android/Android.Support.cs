@@ -74,12 +74,12 @@ namespace Android.Support.V4.App
 
             public Builder(Context context) { }
 
-            public Builder SetSmallIcon(int icon) { notification.SmallIcon = icon; return this; }
+            public Builder SetSmallIcon(int icon) { return this; }
             public Builder SetContentTitle(string title) { notification.Title = title; return this; }
             public Builder SetContentText(string text) { notification.Text = text; return this; }
-            public Builder SetGroup(string groupKey) { notification.Group = groupKey; return this; }
-            public Builder SetSound(Android.Net.Uri sound) { notification.Sound = sound; return this; }
-            public Builder SetVibrate(long[] pattern) { notification.Vibrate = pattern; return this; }
+            public Builder SetGroup(string groupKey) { return this; }
+            public Builder SetSound(Android.Net.Uri sound) { return this; }
+            public Builder SetVibrate(long[] pattern) { return this; }
             public Builder SetContentIntent(PendingIntent intent) { notification.ContentIntent = intent; return this; }
             public Notification Build() => notification;
         }

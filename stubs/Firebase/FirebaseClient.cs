@@ -46,8 +46,6 @@ namespace Firebase.Xamarin.Database.Query
 
         internal ChildQuery(FirebaseClient client, string path) { this.client = client; this.path = path; }
 
-        public ChildQuery Child(string resourceName) => new ChildQuery(client, path + "/" + resourceName);
-
         string Url(string node) => client.BaseUrl + node + ".json";
 
         /// <summary>Reads the node once: each child, in the server's key order.</summary>

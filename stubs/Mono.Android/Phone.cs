@@ -51,7 +51,7 @@ namespace StandIn
         public static readonly List<Alarm> Alarms = new List<Alarm>();
         public static readonly List<Android.Support.V7.App.AlertDialog> Dialogs = new List<Android.Support.V7.App.AlertDialog>();
         public static readonly List<ProgressDialog> ProgressDialogs = new List<ProgressDialog>();
-        /// <summary>Every notification posted, in order; a later one with the same id replaces an earlier one on screen.</summary>
+        /// <summary>Every notification posted, in order; the phone shows and taps the last one.</summary>
         public static readonly List<Notification> Posted = new List<Notification>();
         static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
         static readonly Dictionary<string, ISharedPreferences> preferences = new Dictionary<string, ISharedPreferences>();
